@@ -23,14 +23,14 @@ public class AdManager : MonoBehaviour
 		UsbController.AfterFailedInsertion+=OnFailed;
 		MoPubManager.onInterstitialDismissedEvent += (adUnitId) => {	
 			Hud.instance.HideLoading();
-			BrinerexBannerManager.instance.showBanner(true);
+			BrinerexBanners.instance.ShowAd();
 			UsbController.instance.SetState(UsbController.State.Aiming);
 		};
 		YerdyCallbacks.YerdyConnected += () => {
 			canShowPullMessage = true;
 		};
 		Hud.OnNoAdsBought += () => {
-			BrinerexBannerManager.instance.showBanner(false);
+			BrinerexBanners.instance.HideAd();
 		};
 	}
 	void OnFailed ()
@@ -51,7 +51,7 @@ public class AdManager : MonoBehaviour
 			// interstitial is loaded.
 			failsBeforeAd = failsBeforeAdDefault;
 			if (BrinerexAdsManager.Instance.HasInterstitial()){
-				BrinerexBannerManager.instance.showBanner(false);
+				BrinerexBanners.instance.HideAd();
 				UsbController.instance.SetState(UsbController.State.Ads);
 				Hud.instance.ShowLoading();
 				BrinerexAdsManager.Instance.ShowInterstitial();

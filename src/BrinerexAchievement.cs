@@ -20,3 +20,5 @@ public class BrinerexAchievement
 	[HideInInspector]
 	public bool completed = false;
 }
+
+public enum BrinerexAchievementType { SAVE_WORLD, DESTROY_WORLD, DODGE_BOMBS, DODGE_LASERS, SCORE_POINTS, SURVIVE_TIME }

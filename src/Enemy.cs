@@ -54,7 +54,7 @@ public class Enemy : MonoBehaviour {
 
     IEnumerator LaserBehaviour(float lifeTime)
     {
-		yield return StartCoroutine(TweenController.Instance.LerpTransPosLocal(transform,LaserPositionForSpawnPosition(),1f));
+		yield return StartCoroutine(LerpTransPosLocal(transform,LaserPositionForSpawnPosition(),1f));
         SoundManager.instance.PlaySoundEffect(GameConstants.SOUND_Laser);
         // The two second wait lets the laser sound play before the beam appears.
         yield return new WaitForSeconds(2f);
@@ -62,7 +62,7 @@ public class Enemy : MonoBehaviour {
         SoundManager.instance.PlaySoundEffect(GameConstants.SOUND_Beam);
         yield return new WaitForSeconds(lifeTime);
         beam.gameObject.SetActive(false);
-        yield return StartCoroutine(TweenController.Instance.LerpTransPosLocal(transform,enemySpawn.spawnPoint.localPosition, 1f));
+        yield return StartCoroutine(LerpTransPosLocal(transform,enemySpawn.spawnPoint.localPosition, 1f));
         SpawnController.instance.ReopenSpawn(this);
         EnemyManager.instance.ReturnEnemy(this);
         if (!wasHit)
@@ -112,3 +112,5 @@ public class Enemy : MonoBehaviour {
         }
     }
 }
+
+public enum EnemyType { Bomb, Laser }

@@ -44,6 +44,7 @@ public class Hud : MonoBehaviour {
 	void Start()
 	{
 		Splash.onSplashDismissed += SplashDismissed;
+		UsbController.OnSuccessfulInsertion += OnSuccess;
 	}
 
 	void SplashDismissed()
@@ -79,7 +80,7 @@ public class Hud : MonoBehaviour {
 		adsEnabled = true;
 		goldPlatedBought = false;
 
-		BrinerexBannerManager.instance.showBanner(true);
+		BrinerexBanners.instance.ShowAd();
 
 	}
 	
@@ -188,6 +189,7 @@ public class Hud : MonoBehaviour {
 	public void PlayAgain()
 	{
 		winButtons.SetActive(false);
+		UsbController.instance.SetState(UsbController.State.Aiming);
 	}
 	
 	void CheckFirstLaunch(){

@@ -10,3 +10,5 @@ public class SpawnPoint : MonoBehaviour
 	public SpawnPosition  spawnPosition;
 	public bool isOccupied;
 }
+
+public enum SpawnPosition { Top, Right, Bottom, Left }
