@@ -33,11 +33,6 @@ namespace UnityEngine
 				go.SetActive(false);
 				Host.objects.Remove(go);
 			}
-			Component c = o as Component;
-			if(c != null)
-			{
-				c.gameObject.components.Remove(c);
-			}
 		}
 
 		// One scene only, so nothing is ever unloaded.
