@@ -233,8 +233,12 @@ namespace UnityEngine
 		{
 			get
 			{
+				if(reachability.HasValue)
+				{
+					return reachability.Value;
+				}
 				bool up = NetworkInterface.GetAllNetworkInterfaces().Any(n => n.OperationalStatus == OperationalStatus.Up && n.NetworkInterfaceType != NetworkInterfaceType.Loopback);
-				return reachability ?? (up ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable);
+				return up ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable;
 			}
 			set { reachability = value; }
 		}
