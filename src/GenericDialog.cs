@@ -40,6 +40,8 @@ public class GenericDialog : MonoBehaviour {
 	
 	public void ShowYesNo(string title, string body, string yes, string no, Action yesAction, Action noAction)
 	{
+		// Stops a cancel button still pending from an earlier dialog without buttons.
+		StopAllCoroutines();
 		otherDialogFollows = false;
 		this.yesAction = yesAction;
 		this.noAction = noAction;
@@ -82,6 +84,7 @@ public class GenericDialog : MonoBehaviour {
 
 	public void ShowOk(string title, string body, string yes, Action yesAction = null, bool leaveUp = false)
 	{
+		StopAllCoroutines();
 		otherDialogFollows = leaveUp;
 
 		this.yesAction = yesAction;
@@ -119,7 +122,9 @@ public class GenericDialog : MonoBehaviour {
 
     public void ShowNoButtons( string title, string body)
     {
+		StopAllCoroutines();
 		otherDialogFollows = false;
+		this.noAction = null;
         
         if (titleLabel)
         {

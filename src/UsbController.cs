@@ -146,9 +146,10 @@ public class UsbController : MonoBehaviour
     {
         yield return StartCoroutine(TweenUsb(usbStartPos, usbAtPlugPos, .8f, TweenFuncs.EaseIn));
 
-        // The remainder keeps the sign of rot, so Abs makes -0.3 and 0.3 count alike; 359.8 gives
-        // 359.8 and misses.
+        // The remainder keeps the sign of rot, so Abs makes -0.3 and 0.3 count alike; 359.8 is
+        // 0.2 off the other way.
         float modRot = Mathf.Abs(rot % 360f);
+        modRot = Mathf.Min(modRot, 360f - modRot);
         bool success = modRot < varianceToWin;
 
         // Forces a hit once and then clears itself.

@@ -137,8 +137,8 @@ public class HudTests : GameTest
 	{
 		Do("wait 0.1");
 		GenericDialog dialog = GenericDialog.instance;
-		bool yes = false;
-		dialog.ShowYesNo("TITLE", "BODY", "YES", "NO", () => yes = true, null);
+		bool yes = false, no = false;
+		dialog.ShowYesNo("TITLE", "BODY", "YES", "NO", () => yes = true, () => no = true);
 		Assert.True(dialog.yesButton.activeSelf && dialog.noButton.activeSelf && !dialog.okButton.activeSelf);
 		Do("wait 0.5", "click GenericDialog.OnYesClicked");
 		Assert.True(yes);
@@ -151,6 +151,14 @@ public class HudTests : GameTest
 		Assert.False(dialog.cancelButton.activeSelf);
 		Do("wait 0.2");
 		Assert.True(dialog.cancelButton.activeSelf);
+		Do("click GenericDialog.OnCancelClicked", "wait 0.4");
+		Assert.False(no);
+		dialog.ShowNoButtons("WAIT", "PLEASE");
+		dialog.Hide();
+		Do("wait 0.4");
+		dialog.ShowOk("OK", "DONE", "OK");
+		Do("wait 5");
+		Assert.False(dialog.cancelButton.activeSelf);
 	}
 
 	[Fact]

@@ -119,6 +119,13 @@ public class RuleTests : GameTest
 	}
 
 	[Fact]
+	public void APlugAFifthOfADegreeShortOfAFullTurnIsAHit()
+	{
+		Do("tilt -0.024 0 0", "tilt 0 0 0", "key D 6", "key Space", "wait 2");
+		Assert.Equal(1, Stats.TotalHits);
+	}
+
+	[Fact]
 	public void GameOverShowsAnInterstitialEveryFourthTimeOnlyWhenOneIsLoaded()
 	{
 		NoBombs();

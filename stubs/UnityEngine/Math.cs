@@ -141,6 +141,11 @@ namespace UnityEngine
 			return Math.Min(a, b);
 		}
 
+		public static float Min(float a, float b)
+		{
+			return Math.Min(a, b);
+		}
+
 		public static float Pow(float f, float p)
 		{
 			return (float)Math.Pow(f, p);
