@@ -11,9 +11,9 @@ public class AchievementButton : MonoBehaviour {
 	/// <summary>
 	/// Names and descriptions are shown in capitals.
 	/// </summary>
-	public void Init (BrinerexAchievement fa)
+	public void Init (BrinerexAchievement achievement)
 	{
-		achievement = fa;
+		this.achievement = achievement;
 		achievementName.text = achievement.name.ToUpper();
 		achievementDesc.text =achievement.description.ToUpper();
 

@@ -33,11 +33,11 @@ public class AchievementsBanner : MonoBehaviour {
 
 		while(achievementsForBanner.Count > 0)
 		{
-			BrinerexAchievement fa = achievementsForBanner[0];
+			BrinerexAchievement achievement = achievementsForBanner[0];
 			achievementsForBanner.RemoveAt(0);
 
-			bannerTitle.text = fa.name.ToUpper();
-			bannerText.text = fa.description.ToUpper();
+			bannerTitle.text = achievement.name.ToUpper();
+			bannerText.text = achievement.description.ToUpper();
 
 			// Restarts the slide from its start position so each banner plays in full.
 			bannerTween.transform.localPosition = bannerTween.from;

@@ -27,24 +27,24 @@ public class AchievementsManager : MonoBehaviour
 		ResetSingleRunAchievements();
 
 		// A saved count at or above the target marks the achievement as already done.
-		foreach(BrinerexAchievement fa in achievements)
+		foreach(BrinerexAchievement achievement in achievements)
 		{
-			fa.currentCount = PlayerPrefs.GetInt(fa.key, 0);
-			if(fa.currentCount >= fa.countToComplete)
+			achievement.currentCount = PlayerPrefs.GetInt(achievement.key, 0);
+			if(achievement.currentCount >= achievement.countToComplete)
 			{
-				fa.completed = true;
+				achievement.completed = true;
 			}
 			else
 			{
-				fa.completed = false;
+				achievement.completed = false;
 			}
-			fa.best = fa.currentCount;
+			achievement.best = achievement.currentCount;
 
-			if(!achievementDict.ContainsKey(fa.achieveType))
+			if(!achievementDict.ContainsKey(achievement.achieveType))
 			{
-				achievementDict.Add(fa.achieveType, new List<BrinerexAchievement>());
+				achievementDict.Add(achievement.achieveType, new List<BrinerexAchievement>());
 			}
-			achievementDict[fa.achieveType].Add(fa);
+			achievementDict[achievement.achieveType].Add(achievement);
 		}
 	}
 
@@ -58,22 +58,22 @@ public class AchievementsManager : MonoBehaviour
 	{
 		if(achievementDict.ContainsKey(BrinerexAchievementType.SCORE_POINTS))
 		{
-			foreach(BrinerexAchievement fa in achievementDict[BrinerexAchievementType.SCORE_POINTS])
+			foreach(BrinerexAchievement achievement in achievementDict[BrinerexAchievementType.SCORE_POINTS])
 			{
-				if(!fa.completed)
+				if(!achievement.completed)
 				{
-					fa.currentCount = 0;
+					achievement.currentCount = 0;
 				}
 			}
 		}
 
 		if(achievementDict.ContainsKey(BrinerexAchievementType.SURVIVE_TIME))
 		{
-			foreach(BrinerexAchievement fa in achievementDict[BrinerexAchievementType.SURVIVE_TIME])
+			foreach(BrinerexAchievement achievement in achievementDict[BrinerexAchievementType.SURVIVE_TIME])
 			{
-				if(!fa.completed)
+				if(!achievement.completed)
 				{
-					fa.currentCount = 0;
+					achievement.currentCount = 0;
 				}
 			}
 		}
@@ -89,17 +89,17 @@ public class AchievementsManager : MonoBehaviour
 
 		// Every achievement of this type counts up and is saved, even after it is completed; the
 		// banner shows only on the first completion.
-		foreach(BrinerexAchievement fa in achievementDict[aType])
+		foreach(BrinerexAchievement achievement in achievementDict[aType])
 		{
-			fa.currentCount++;
-			PlayerPrefs.SetInt(fa.key, fa.currentCount);
-			if(fa.currentCount > fa.best)
+			achievement.currentCount++;
+			PlayerPrefs.SetInt(achievement.key, achievement.currentCount);
+			if(achievement.currentCount > achievement.best)
 			{
-				fa.best = fa.currentCount;
+				achievement.best = achievement.currentCount;
 			}
-			if(fa.currentCount >= fa.countToComplete && !fa.completed)
+			if(achievement.currentCount >= achievement.countToComplete && !achievement.completed)
 			{
-				AchievementCompleted(fa);
+				AchievementCompleted(achievement);
 			}
 		}
 	}
@@ -108,22 +108,22 @@ public class AchievementsManager : MonoBehaviour
 	{
 		if(achievementDict.ContainsKey(BrinerexAchievementType.SURVIVE_TIME))
 		{
-			foreach(BrinerexAchievement fa in achievementDict[BrinerexAchievementType.SURVIVE_TIME])
+			foreach(BrinerexAchievement achievement in achievementDict[BrinerexAchievementType.SURVIVE_TIME])
 			{
 				// A time achievement completes only when seconds is strictly above its target; the
 				// count itself is saved only on a new best.
-				if(seconds > fa.countToComplete && !fa.completed)
+				if(seconds > achievement.countToComplete && !achievement.completed)
 				{
-					AchievementCompleted(fa);
+					AchievementCompleted(achievement);
 				}
 				else
 				{
-					fa.currentCount = seconds;
+					achievement.currentCount = seconds;
 					
-					if(seconds > fa.best)
+					if(seconds > achievement.best)
 					{
-						PlayerPrefs.SetInt(fa.key, fa.currentCount);
-						fa.best = seconds;
+						PlayerPrefs.SetInt(achievement.key, achievement.currentCount);
+						achievement.best = seconds;
 					}
 				}
 			}
@@ -139,9 +139,9 @@ public class AchievementsManager : MonoBehaviour
 		}
 
 		// Returns the saved count of the first achievement of this type only.
-		foreach(BrinerexAchievement fa in achievementDict[aType])
+		foreach(BrinerexAchievement achievement in achievementDict[aType])
 		{
-			return PlayerPrefs.GetInt(fa.key, fa.currentCount);
+			return PlayerPrefs.GetInt(achievement.key, achievement.currentCount);
 		}
 
 		return defVal;

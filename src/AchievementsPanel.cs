@@ -68,12 +68,12 @@ public class AchievementsPanel : TweeningPanel {
 		
 		int idx = 0;
 		// Needs at least as many pooled buttons as achievements, one per achievement.
-		foreach(BrinerexAchievement fa in allAchieves)
+		foreach(BrinerexAchievement achievement in allAchieves)
 		{
 			buttonPool[idx].gameObject.SetActive(true);
 			scrollGrid.AddChild(buttonPool[idx].transform);
 
-			buttonPool[idx].Init(fa);
+			buttonPool[idx].Init(achievement);
 			achievementButtons.Add(buttonPool[idx]);
 			idx++;
 		}
