@@ -191,8 +191,8 @@ public class UsbController : MonoBehaviour
             Vector3 euler = usbSocket.transform.localRotation.eulerAngles;
 
             timesRandomizedRotation++;
-            float szCapInDeg = 30f * Mathf.Min(timesRandomizedRotation, 6);
-            float randomRot = UnityEngine.Random.Range(-szCapInDeg, szCapInDeg);
+            float rangeInDeg = 30f * Mathf.Min(timesRandomizedRotation, 6);
+            float randomRot = UnityEngine.Random.Range(-rangeInDeg, rangeInDeg);
             float previous = euler.z;
             euler.z = randomRot;
 
