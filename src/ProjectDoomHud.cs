@@ -149,8 +149,8 @@ public class ProjectDoomHud : BasicPanel
 	{
 		// The spot shrinks by thirds as damage grows: with a range of 0.3, index 0 gives ±0.15, 1
 		// gives ±0.1, 2 gives ±0.05.
-		float TappingRange = CurveController.instance.doomSweetSpotRange / 2 * (3 - currentRangeIndex) / 3;
-		return IsWithinRange( currentMeterAmount, meterFillTime * (0.5f - TappingRange), meterFillTime * (0.5f + TappingRange));
+		float tappingRange = CurveController.instance.doomSweetSpotRange / 2 * (3 - currentRangeIndex) / 3;
+		return IsWithinRange( currentMeterAmount, meterFillTime * (0.5f - tappingRange), meterFillTime * (0.5f + tappingRange));
 	}
 
 	public void DoomTapped()
