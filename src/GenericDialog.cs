@@ -35,7 +35,7 @@ public class GenericDialog : MonoBehaviour {
 		FinishHide();
 
 		// Kept in a field so the same delegate can be removed again after each hide.
-		ed = new EventDelegate(new EventDelegate.Callback(FinishHide));
+		ed = new EventDelegate(FinishHide);
 	}
 	
 	public void ShowYesNo(string title, string body, string yes, string no, Action yesAction, Action noAction)
