@@ -86,10 +86,7 @@ public class BrinerexVideoManager : MonoBehaviour
 	
 	void loadPlugins(string id)
 	{
-		List<string> adUnits = new List<string>();
-		adUnits.Add(id);
-			
-		MoPub.loadRewardedVideoPluginsForAdUnits(adUnits.ToArray());
+		MoPub.loadRewardedVideoPluginsForAdUnits(new string[] { id });
 	}
 
 	//---------------------------------------------------------------

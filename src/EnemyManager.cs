@@ -18,8 +18,7 @@ public class EnemyManager : MonoBehaviour {
             Enemy newEnemy = transform.GetChild(i).GetComponent<Enemy>();
             if (!enemyDict.ContainsKey(newEnemy.enemyType))
             {
-                List<Enemy> newList = new List<Enemy>();
-                enemyDict.Add(newEnemy.enemyType, newList);
+                enemyDict.Add(newEnemy.enemyType, new List<Enemy>());
             }
             enemyDict[newEnemy.enemyType].Add(newEnemy);
             newEnemy.gameObject.SetActive(false);

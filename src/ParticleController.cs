@@ -28,8 +28,7 @@ public class ParticleController : MonoBehaviour {
 
             if (!particles.ContainsKey(key))
             {
-                List<GameObject> list = new List<GameObject>();
-                particles.Add(key, list);
+                particles.Add(key, new List<GameObject>());
             }
 
             // Renaming to the bare key lets ReturnParticle find the right list from the object's
